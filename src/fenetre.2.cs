@@ -1,0 +1,5 @@
+using Gtk;
+
+public partial class fenetre: Gtk.Window
+{	
+}
