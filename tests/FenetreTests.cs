@@ -93,8 +93,8 @@ public class FenetreTests : IDisposable
 	[Fact]
 	public void Fermeture ()
 	{
-		bool garde = false;
-		uint guard = GLib.Timeout.Add (5000, () => { garde = true; Gtk.Application.Quit (); return false; });
+		bool gardeDeclenchee = false;
+		uint garde = GLib.Timeout.Add (5000, () => { gardeDeclenchee = true; Gtk.Application.Quit (); return false; });
 		GLib.Idle.Add (() => {
 			Gdk.Event suppression = Gdk.EventHelper.New (Gdk.EventType.Delete);
 			fenetre.ProcessEvent (suppression);
@@ -102,7 +102,7 @@ public class FenetreTests : IDisposable
 			return false;
 		});
 		Gtk.Application.Run ();
-		GLib.Source.Remove (guard);
-		Assert.False (garde);
+		GLib.Source.Remove (garde);
+		Assert.False (gardeDeclenchee);
 	}
 }
