@@ -13,6 +13,10 @@ public partial class
 	private double nb_a = 0;
 	private double nb_b = 0;
 	private double nb_c = 0;
+	// Whether each entry parses (or is empty); Calculer is enabled only while all three do.
+	private bool a_valide = true;
+	private bool b_valide = true;
+	private bool c_valide = true;
 	private global::Gtk.VBox vbox1;
 
 	private global::Gtk.Label label1;
@@ -106,7 +110,8 @@ public partial class
 				// Reached only when parsing succeeded, so the label goes back to black even if an
 				// earlier keystroke turned it red.
 				lbl_a.ModifyFg(Gtk.StateType.Normal, Jaune);				// Appliquer cette couleur à 'lbl_a' dans le thème Normal
-				btn_calculer.Sensitive = true;								// Activer le bouton
+				a_valide = true;
+				btn_calculer.Sensitive = a_valide && b_valide && c_valide;	// Activer le bouton
 			}
 			catch (Exception ex)											// Si cela ne fonctionne pas ('Try')
 			{
@@ -115,8 +120,9 @@ public partial class
 				Gdk.Color.Parse("red", ref Jaune);							// Passer à rouge
 				lbl_a.ModifyFg(Gtk.StateType.Normal, Jaune);
 				
-				// Any later valid edit in another entry re-enables the button, even while this
-				// entry is still invalid and red.
+				// A valid edit in another entry does not re-enable the button while this entry
+				// is still invalid and red.
+				a_valide = false;
 				btn_calculer.Sensitive = false;								// Désactiver le bouton
 
 				System.Console.WriteLine(ex.ToString());					// Ecrire l'erreur
@@ -131,7 +137,8 @@ public partial class
 			// Désactiver le changement de couleur en rouge
 			Gdk.Color.Parse("black", ref Jaune);							// Définir la couleur 'Jaune' en Noir (Black)
 			lbl_a.ModifyFg(Gtk.StateType.Normal, Jaune);					// Appliquer cette couleur à 'lbl_a' dans le thème Normal
-			btn_calculer.Sensitive = true;									// Activer le bouton
+			a_valide = true;
+			btn_calculer.Sensitive = a_valide && b_valide && c_valide;	// Activer le bouton
 		}
 	}
 
@@ -158,13 +165,15 @@ public partial class
 				// Désactiver le changement de couleur en rouge
 				Gdk.Color.Parse("black", ref Jaune);						// Définir la couleur 'Jaune' en Noir (Black)
 				lbl_b.ModifyFg(Gtk.StateType.Normal, Jaune);				// Appliquer cette couleur à 'lbl_b' dans le thème Normal
-				btn_calculer.Sensitive = true;								// Activer le bouton
+				b_valide = true;
+				btn_calculer.Sensitive = a_valide && b_valide && c_valide;	// Activer le bouton
 			}
 			catch (Exception ex)											// Si cela ne fonctionne pas ('Try')
 			{
 				Gdk.Color.Parse("red", ref Jaune);							// Passer à rouge
 				lbl_b.ModifyFg(Gtk.StateType.Normal, Jaune);
 				
+				b_valide = false;
 				btn_calculer.Sensitive = false;								// Désactiver le bouton
 
 				System.Console.WriteLine(ex.ToString());					// Ecrire l'erreur
@@ -178,7 +187,8 @@ public partial class
 			// Désactiver le changement de couleur en rouge
 			Gdk.Color.Parse("black", ref Jaune);							// Définir la couleur 'Jaune' en Noir (Black)
 			lbl_b.ModifyFg(Gtk.StateType.Normal, Jaune);					// Appliquer cette couleur à 'lbl_b' dans le thème Normal
-			btn_calculer.Sensitive = true;									// Activer le bouton
+			b_valide = true;
+			btn_calculer.Sensitive = a_valide && b_valide && c_valide;	// Activer le bouton
 		}
 	}
 
@@ -205,13 +215,15 @@ public partial class
 				// Désactiver le changement de couleur en rouge
 				Gdk.Color.Parse("black", ref Jaune);						// Définir la couleur 'Jaune' en Noir (Black)
 				lbl_c.ModifyFg(Gtk.StateType.Normal, Jaune);				// Appliquer cette couleur à 'lbl_c' dans le thème Normal
-				btn_calculer.Sensitive = true;									// Activer le bouton
+				c_valide = true;
+				btn_calculer.Sensitive = a_valide && b_valide && c_valide;	// Activer le bouton
 			}
 			catch (Exception ex)											// Si cela ne fonctionne pas ('Try')
 			{
 				Gdk.Color.Parse("red", ref Jaune);							// Passer à rouge
 				lbl_c.ModifyFg(Gtk.StateType.Normal, Jaune);
 				
+				c_valide = false;
 				btn_calculer.Sensitive = false;								// Désactiver le bouton
 
 				System.Console.WriteLine(ex.ToString());					// Ecrire l'erreur
@@ -225,7 +237,8 @@ public partial class
 			// Désactiver le changement de couleur en rouge
 			Gdk.Color.Parse("black", ref Jaune);							// Définir la couleur 'Jaune' en Noir (Black)
 			lbl_c.ModifyFg(Gtk.StateType.Normal, Jaune);					// Appliquer cette couleur à 'lbl_c' dans le thème Normal
-			btn_calculer.Sensitive = true;									// Activer le bouton
+			c_valide = true;
+			btn_calculer.Sensitive = a_valide && b_valide && c_valide;	// Activer le bouton
 		}
 	}
 
