@@ -306,14 +306,14 @@ public partial class
 
 				resultat = resultat + "\n\nRacine r1 = " + r1;
 				// A decimal longer than 5 characters gets a second line with the fraction form;
-				// e.g. a=1, b=1, c=-1 gives r1 ≈ 0.618, shown as "-1 + √5 / 2".
+				// e.g. a=1, b=1, c=-1 gives r1 ≈ 0.618, shown as "(-1 + √5) / 2".
 				if(r1.ToString().Length > 5)
 				{
 					// If √Δ is itself a long decimal, the radical is kept unevaluated; otherwise
 					// the numerator is computed and only the division is left.
 					if(Math.Sqrt(delta).ToString().Length > 5)
 					{
-						r1_calcul = -nb_b + " + √" + delta + " / " + 2 * nb_a;
+						r1_calcul = "(" + -nb_b + " + √" + delta + ") / " + 2 * nb_a;
 					}
 					else
 					{
@@ -327,7 +327,7 @@ public partial class
 				{
 					if(Math.Sqrt(delta).ToString().Length > 5)
 					{
-						r2_calcul = -nb_b + " - √" + delta + " / " + 2 * nb_a;
+						r2_calcul = "(" + -nb_b + " - √" + delta + ") / " + 2 * nb_a;
 					}
 					else
 					{

@@ -78,8 +78,8 @@ public class FenetreTests : IDisposable
 		Assert.False (Widget<Gtk.Button> ("btn_calculer").Sensitive);
 
 		resultat = Calculer ("1", "1", "-1");
-		Assert.Contains ("= -1 + √5 / 2", resultat);
-		Assert.Contains ("= -1 - √5 / 2", resultat);
+		Assert.Contains ("= (-1 + √5) / 2", resultat);
+		Assert.Contains ("= (-1 - √5) / 2", resultat);
 
 		resultat = Calculer ("1", "2", "1");
 		Assert.Contains ("Δ (delta) = 0", resultat);
