@@ -1,5 +1,0 @@
-using Gtk;
-
-public partial class fenetre: Gtk.Window
-{	
-}
