@@ -11,8 +11,5 @@ namespace PolynomeGTKSharp {
             new fenetre().Show();
             Gtk.Application.Run();
         }
-        
-        public MainClass() {
-        }
     }
 }
